@@ -28,6 +28,12 @@ namespace Tests
             Assert.Equal(new int[] { 0, 255, 0 }, solid.Color);
             Assert.Equal(13, solid.XData.Count);
             Assert.Equal("3", solid.XData["DKL"]);
+            d["P"] = 45;
+            d["北偏角"] = 0;
+            CCreateObject.Objects.Clear();
+            draw(s, d, new List<ulong>());
+            Point[] points = CCreateObject.Objects.Single().Value.Points;
+            Assert.Equal(points[2].X - points[1].X, points[2].Z - points[1].Z, 9);
         }
     }
 }

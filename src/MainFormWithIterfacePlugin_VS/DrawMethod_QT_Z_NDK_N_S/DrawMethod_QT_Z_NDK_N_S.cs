@@ -38,8 +38,8 @@ namespace DrawMethod_QT_Z_NDK_N_S
                 {
                   new Point(Length_Q - Z_Q_9 - Length_Q3, - D3, D2 / Math.Cos(Arc_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3) * Math.Tan(Arc_P_P1)),
                   new Point(Length_Q - Z_Q_9 - Length_Q3_Q4, - D3, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3_Q4) * Math.Tan(Arc_P_P1)),
-                  new Point(Length_Q - Z_Q_9, - D3, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3_Q4) * Math.Tan(Arc_P_P1)),
-                  new Point(Length_Q - Z_Q_9, - D3, D2 / Math.Cos(Arc_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3_Q4) * Math.Tan(Arc_P_P1))
+                  new Point(Length_Q - Z_Q_9, - D3, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Arc_P_P1)),
+                  new Point(Length_Q - Z_Q_9, - D3, D2 / Math.Cos(Arc_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Arc_P_P1))
                 };
                 Point[] points3 = new Point[4]
                 {
