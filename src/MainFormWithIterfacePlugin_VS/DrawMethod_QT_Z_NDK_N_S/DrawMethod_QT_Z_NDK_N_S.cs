@@ -11,15 +11,15 @@ namespace DrawMethod_QT_Z_NDK_N_S
         {
             return (new string[1] { "QT_Z_NDK_N_S" }, delegate (Dictionary<string, string> s, Dictionary<string, double> d, List<ulong> tempIds)
             {
-                double D2 = d["DKH"];
-                double D3 = d["DKL"];
-                double D4 = d["DKW1"];
-                double D5_ = d["DKW2"];
-                double D6_ = d["DKW3"];
+                double DKH = d["DKH"];
+                double DKL = d["DKL"];
+                double DKW1 = d["DKW1"];
+                double DKW2 = d["DKW2"];
+                double DKW3 = d["DKW3"];
                 double Angle_TL_C1 = d["a"] * Math.PI / 180.0;
-                double Length_Q2 = D4 / Math.Sin(Angle_TL_C1);
-                double Length_Q3 = D5_ / Math.Sin(Angle_TL_C1);
-                double Length_Q4 = D6_ / Math.Sin(Angle_TL_C1);
+                double Length_Q2 = DKW1 / Math.Sin(Angle_TL_C1);
+                double Length_Q3 = DKW2 / Math.Sin(Angle_TL_C1);
+                double Length_Q4 = DKW3 / Math.Sin(Angle_TL_C1);
                 double Length_Q3_Q4 = Length_Q3 + Length_Q4;
                 double Hudu_P_P1 = d["P"] * Math.PI / 180.0;
                 double Arc_P_P1 = Hudu_P_P1;
@@ -28,25 +28,25 @@ namespace DrawMethod_QT_Z_NDK_N_S
                 double Length_Q = 4.0;
                 double Length_Q1_0 = Length_Q / Math.Sin(Angle_TL_C1);
                 double Length_Q2_0 = (4.0 - Z1_Z3) / Math.Sin(Angle_TL_C1);
-                double Z7 = Length_Q1_0 + D3 * Math.Tan(1.5707963267948966 - Angle_TL_C1);
-                double Z_Q_9 = Length_Q2 + D3 * Math.Tan(1.5707963267948966 - Angle_TL_C1) + 4.0;
+                double Z7 = Length_Q1_0 + DKL * Math.Tan(1.5707963267948966 - Angle_TL_C1);
+                double Z_Q_9 = Length_Q2 + DKL * Math.Tan(1.5707963267948966 - Angle_TL_C1) + 4.0;
                 double a_x = d["x"];
                 double a_y = d["y"];
                 double a_z = d["z"];
                 double a_b = d["北偏角"] + Angle_TL_C1 - 1.5707963267948966;
                 Point[] points2 = new Point[4]
                 {
-                  new Point(Length_Q - Z_Q_9 - Length_Q3, - D3, D2 / Math.Cos(Arc_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3) * Math.Tan(Arc_P_P1)),
-                  new Point(Length_Q - Z_Q_9 - Length_Q3_Q4, - D3, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3_Q4) * Math.Tan(Arc_P_P1)),
-                  new Point(Length_Q - Z_Q_9, - D3, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Arc_P_P1)),
-                  new Point(Length_Q - Z_Q_9, - D3, D2 / Math.Cos(Arc_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Arc_P_P1))
+                  new Point(Length_Q - Z_Q_9 - Length_Q3, - DKL, DKH / Math.Cos(Arc_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3) * Math.Tan(Arc_P_P1)),
+                  new Point(Length_Q - Z_Q_9 - Length_Q3_Q4, - DKL, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3_Q4) * Math.Tan(Arc_P_P1)),
+                  new Point(Length_Q - Z_Q_9, - DKL, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Arc_P_P1)),
+                  new Point(Length_Q - Z_Q_9, - DKL, DKH / Math.Cos(Arc_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Arc_P_P1))
                 };
                 Point[] points3 = new Point[4]
                 {
-                  new Point(- Length_Q2 - Length_Q3, 0.0, D2 / Math.Cos(Hudu_P_P1) - (Length_Q2 - Length_Q1 + Length_Q3) * Math.Tan(Hudu_P_P1)),
+                  new Point(- Length_Q2 - Length_Q3, 0.0, DKH / Math.Cos(Hudu_P_P1) - (Length_Q2 - Length_Q1 + Length_Q3) * Math.Tan(Hudu_P_P1)),
                   new Point(- Length_Q2 - Length_Q3_Q4, 0.0, - (Length_Q2 - Length_Q1 + Length_Q3_Q4) * Math.Tan(Hudu_P_P1)),
                   new Point(- Length_Q2, 0.0, - (Length_Q2 - Length_Q1) * Math.Tan(Hudu_P_P1)),
-                  new Point(- Length_Q2, 0.0, D2 / Math.Cos(Hudu_P_P1) - (Length_Q2 - Length_Q1) * Math.Tan(Hudu_P_P1))
+                  new Point(- Length_Q2, 0.0, DKH / Math.Cos(Hudu_P_P1) - (Length_Q2 - Length_Q1) * Math.Tan(Hudu_P_P1))
                 };
                 ulong item = Mrx.Plugin.CCreateObject.CreatePline(ref points2[0], points2.Length, true);
                 ulong item2 = Mrx.Plugin.CCreateObject.CreatePline(ref points3[0], points3.Length, true);
