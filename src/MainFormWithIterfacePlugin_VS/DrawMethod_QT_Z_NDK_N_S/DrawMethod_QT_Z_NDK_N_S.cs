@@ -22,7 +22,6 @@ namespace DrawMethod_QT_Z_NDK_N_S
                 double Length_Q4 = DKW3 / Math.Sin(Angle_TL_C1);
                 double Length_Q3_Q4 = Length_Q3 + Length_Q4;
                 double Hudu_P_P1 = d["P"] * Math.PI / 180.0;
-                double Arc_P_P1 = Hudu_P_P1;
                 double Z1_Z3 = d["W"];
                 double Length_Q1 = Z1_Z3 / Math.Sin(Angle_TL_C1);
                 double Length_Q = 4.0;
@@ -36,10 +35,10 @@ namespace DrawMethod_QT_Z_NDK_N_S
                 double a_b = d["北偏角"] + Angle_TL_C1 - 1.5707963267948966;
                 Point[] points2 = new Point[4]
                 {
-                  new Point(Length_Q - Z_Q_9 - Length_Q3, - DKL, DKH / Math.Cos(Arc_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3) * Math.Tan(Arc_P_P1)),
-                  new Point(Length_Q - Z_Q_9 - Length_Q3_Q4, - DKL, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3_Q4) * Math.Tan(Arc_P_P1)),
-                  new Point(Length_Q - Z_Q_9, - DKL, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Arc_P_P1)),
-                  new Point(Length_Q - Z_Q_9, - DKL, DKH / Math.Cos(Arc_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Arc_P_P1))
+                  new Point(Length_Q - Z_Q_9 - Length_Q3, - DKL, DKH / Math.Cos(Hudu_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3) * Math.Tan(Hudu_P_P1)),
+                  new Point(Length_Q - Z_Q_9 - Length_Q3_Q4, - DKL, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3_Q4) * Math.Tan(Hudu_P_P1)),
+                  new Point(Length_Q - Z_Q_9, - DKL, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Hudu_P_P1)),
+                  new Point(Length_Q - Z_Q_9, - DKL, DKH / Math.Cos(Hudu_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Hudu_P_P1))
                 };
                 Point[] points3 = new Point[4]
                 {
