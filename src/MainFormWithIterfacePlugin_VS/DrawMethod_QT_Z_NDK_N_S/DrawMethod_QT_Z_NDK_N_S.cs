@@ -26,13 +26,13 @@ namespace DrawMethod_QT_Z_NDK_N_S
                 double Length_Q1 = Z1_Z3 / Math.Sin(Angle_TL_C1);
                 double Length_Q = 4.0;
                 double Length_Q1_0 = Length_Q / Math.Sin(Angle_TL_C1);
-                double Length_Q2_0 = (4.0 - Z1_Z3) / Math.Sin(Angle_TL_C1);
-                double Z7 = Length_Q1_0 + DKL * Math.Tan(1.5707963267948966 - Angle_TL_C1);
-                double Z_Q_9 = Length_Q2 + DKL * Math.Tan(1.5707963267948966 - Angle_TL_C1) + 4.0;
+                double Length_Q2_0 = (Length_Q - Z1_Z3) / Math.Sin(Angle_TL_C1);
+                double Z7 = Length_Q1_0 + DKL * Math.Tan(Math.PI / 2.0 - Angle_TL_C1);
+                double Z_Q_9 = Length_Q2 + DKL * Math.Tan(Math.PI / 2.0 - Angle_TL_C1) + Length_Q;
                 double a_x = d["x"];
                 double a_y = d["y"];
                 double a_z = d["z"];
-                double a_b = d["北偏角"] + Angle_TL_C1 - 1.5707963267948966;
+                double a_b = d["北偏角"] + Angle_TL_C1 - Math.PI / 2.0;
                 Point[] points2 = new Point[4]
                 {
                   new Point(Length_Q - Z_Q_9 - Length_Q3, - DKL, DKH / Math.Cos(Hudu_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3) * Math.Tan(Hudu_P_P1)),
