@@ -33,26 +33,26 @@ namespace DrawMethod_QT_Z_NDK_N_S
                 double a_y = d["y"];
                 double a_z = d["z"];
                 double a_b = d["北偏角"] + Angle_TL_C1 - Math.PI / 2.0;
-                Point[] points2 = new Point[4]
+                Point[] profile1 = new Point[4]
                 {
                   new Point(Length_Q - Z_Q_9 - Length_Q3, - DKL, DKH / Math.Cos(Hudu_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3) * Math.Tan(Hudu_P_P1)),
                   new Point(Length_Q - Z_Q_9 - Length_Q3_Q4, - DKL, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q + Length_Q3_Q4) * Math.Tan(Hudu_P_P1)),
                   new Point(Length_Q - Z_Q_9, - DKL, - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Hudu_P_P1)),
                   new Point(Length_Q - Z_Q_9, - DKL, DKH / Math.Cos(Hudu_P_P1) - (Z_Q_9 - Z7 + Length_Q2_0 - Length_Q) * Math.Tan(Hudu_P_P1))
                 };
-                Point[] points3 = new Point[4]
+                Point[] profile2 = new Point[4]
                 {
                   new Point(- Length_Q2 - Length_Q3, 0.0, DKH / Math.Cos(Hudu_P_P1) - (Length_Q2 - Length_Q1 + Length_Q3) * Math.Tan(Hudu_P_P1)),
                   new Point(- Length_Q2 - Length_Q3_Q4, 0.0, - (Length_Q2 - Length_Q1 + Length_Q3_Q4) * Math.Tan(Hudu_P_P1)),
                   new Point(- Length_Q2, 0.0, - (Length_Q2 - Length_Q1) * Math.Tan(Hudu_P_P1)),
                   new Point(- Length_Q2, 0.0, DKH / Math.Cos(Hudu_P_P1) - (Length_Q2 - Length_Q1) * Math.Tan(Hudu_P_P1))
                 };
-                ulong item = Mrx.Plugin.CCreateObject.CreatePline(ref points2[0], points2.Length, true);
-                ulong item2 = Mrx.Plugin.CCreateObject.CreatePline(ref points3[0], points3.Length, true);
-                ulong[] ids = new ulong[2] { item, item2 };
+                ulong pline1 = Mrx.Plugin.CCreateObject.CreatePline(ref profile1[0], profile1.Length, true);
+                ulong pline2 = Mrx.Plugin.CCreateObject.CreatePline(ref profile2[0], profile2.Length, true);
+                ulong[] ids = new ulong[2] { pline1, pline2 };
                 ulong solid = Mrx.Plugin.CCreateObject.LoftSolid(ref ids[0], ids.Length);
-                Mrx.Plugin.CCreateObject.ObjectDelete(item);
-                Mrx.Plugin.CCreateObject.ObjectDelete(item2);
+                Mrx.Plugin.CCreateObject.ObjectDelete(pline1);
+                Mrx.Plugin.CCreateObject.ObjectDelete(pline2);
                 Mrx.Plugin.CCreateObject.ObjectTransform_Z(solid, a_b);
                 Mrx.Plugin.CCreateObject.ObjectMove(solid, default(Point), new Point(a_x, a_y, a_z));
                 foreach (KeyValuePair<string, string> pair in s)
